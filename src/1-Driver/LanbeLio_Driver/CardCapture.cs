@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver
+{
+	public enum CardCapture {
+		Chip,
+		Contactless,
+		MagneticStripe,
+		TapPhone,
+		Other
+	}
+}

@@ -1,0 +1,7 @@
+namespace fr.lanbelio.driver
+{
+	public class EcrCapabilities
+	{
+		public bool printerAvailable;
+	}
+}

@@ -1,0 +1,7 @@
+namespace fr.lanbelio.driver
+{
+	public interface ILogger
+	{
+		void log(LogLevel logLevel, string message);
+	}
+}

@@ -1,0 +1,7 @@
+namespace fr.lanbelio.driver
+{
+	public interface ITransactionRuntime
+	{
+		void abort();
+	}
+}

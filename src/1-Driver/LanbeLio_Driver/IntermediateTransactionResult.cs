@@ -1,0 +1,8 @@
+namespace fr.lanbelio.driver
+{
+	public class IntermediateTransactionResult
+	{
+		public TransactionParams transactionParams;
+		public CardData cardData;
+	}
+}

@@ -1,0 +1,9 @@
+namespace fr.lanbelio.driver
+{
+	public class LastTransactionResult
+	{
+		public LastTransactionState lastTransactionState;
+		public TransactionResult transactionResult;
+		public CancellationResult cancellationResult;
+	}
+}

@@ -1,0 +1,9 @@
+namespace fr.lanbelio.driver
+{
+	public enum LastTransactionState
+	{
+		NotFound,
+		InProgress,
+		Finished
+	}
+}

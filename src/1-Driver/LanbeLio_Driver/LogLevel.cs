@@ -1,0 +1,11 @@
+namespace fr.lanbelio.driver
+{
+	public enum LogLevel
+	{
+		Verbose,
+		Debug,
+		Info,
+		Warning,
+		Error
+	}
+}

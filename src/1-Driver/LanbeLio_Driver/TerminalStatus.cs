@@ -1,0 +1,9 @@
+namespace fr.lanbelio.driver
+{
+	public class TerminalStatus
+	{
+		public Status generalStatus;
+		public string serialNumber;
+		public int pendingTransactions;
+	}
+}

@@ -1,0 +1,8 @@
+namespace fr.lanbelio.driver
+{
+	public enum TransactionMode
+	{
+		Direct,
+		Dual
+	}
+}

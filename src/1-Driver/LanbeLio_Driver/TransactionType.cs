@@ -1,0 +1,11 @@
+namespace fr.lanbelio.driver
+{
+	public enum TransactionType
+	{
+        Purchase,
+        Refund,
+        CashAdvance,
+		PreAuthorisation,
+		PreAuthorisationCompletion
+	}
+}

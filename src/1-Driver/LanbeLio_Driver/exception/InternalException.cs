@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class InternalException : DriverGenericException
+	{
+		public InternalException()
+			: base(1)
+		{
+		}
+	}
+}

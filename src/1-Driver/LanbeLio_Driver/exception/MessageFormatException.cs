@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class MessageFormatException : DriverGenericException
+	{
+		public MessageFormatException()
+			: base(108)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class NotImplementedDriverException : DriverGenericException
+	{
+		public NotImplementedDriverException()
+			: base(101)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class ParamIsNullException : DriverGenericException
+	{
+		public ParamIsNullException()
+			: base(100)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class PoiIsBusyException : DriverGenericException
+	{
+		public PoiIsBusyException()
+			: base(107)
+		{
+		}
+	}
+}

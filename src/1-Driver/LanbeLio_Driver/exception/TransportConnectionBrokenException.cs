@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class TransportConnectionBrokenException : DriverGenericException
+    {
+        public TransportConnectionBrokenException()
+			: base(104)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace fr.lanbelio.driver.exception
+{
+	public class TransportReceiveTimeoutException : DriverGenericException
+    {
+        public TransportReceiveTimeoutException()
+			: base(105)
+        {
+        }
+    }
+}
