@@ -15,21 +15,20 @@ namespace fr.lanbelio.poi
 		private StreamReader mReader;
 		private StreamWriter mWriter;
 		private Task<string> mNext;
-		private bool mPrinter;
 		private int mCounter;
 		private object mLast;
 		private List<TransactionResult> mApproved = new();
 
 		public static void Main(string[] args)
 		{
-			start(int.Parse(args[0]), args.Length > 1 ? args[1] : null);
+			start(int.Parse(args[0]));
 			Console.WriteLine("POI stand-in listening on port " + args[0]);
 			Thread.Sleep(-1);
 		}
 
-		public static int start(int port, string settings)
+		public static int start(int port)
 		{
-			PoiStandIn poi = read<PoiStandIn>(File.ReadAllText(settings ?? AppContext.BaseDirectory + "poi.json"));
+			PoiStandIn poi = read<PoiStandIn>(File.ReadAllText(AppContext.BaseDirectory + "poi.json"));
 			TcpListener listener = new(IPAddress.Loopback, port);
 			listener.Start();
 			new Thread(() => poi.serve(listener)) { IsBackground = true }.Start();
@@ -60,16 +59,15 @@ namespace fr.lanbelio.poi
 
 		private object answer(string word, string json)
 		{
-			if (word == "login") mPrinter = read<EcrConfiguration>(json).printerAvailable;
 			if (word == "update") mApproved.Clear();
 			return word switch
 			{
 				"login" => "PoiStandIn " + GetType().Assembly.GetName().Version,
 				"diagnosis" => new TerminalStatus { serialNumber = identity.serialNumber, pendingTransactions = mApproved.Count },
 				"payment" => pay(read<TransactionParams>(json)),
-				"check" => check(read<JsonElement>(json)),
+				"check" => approve(read<JsonElement>(json).GetProperty("transactionParams").Deserialize<TransactionParams>(mJson)),
 				"card" => cardTime() ? null : card,
-				"pin" => cardTime() ? new PinChangeResult { status = Status.NOK } : new PinChangeResult { customerReceipt = receipt("PIN changed") },
+				"pin" => new PinChangeResult { status = cardTime() ? Status.NOK : Status.OK },
 				"cancellation" => cancel(read<CancellationParams>(json)),
 				"last" => new LastTransactionResult { lastTransactionState = mLast == null ? LastTransactionState.NotFound : LastTransactionState.Finished, transactionResult = mLast as TransactionResult, cancellationResult = mLast as CancellationResult },
 				"balance" => new BalanceInquiryResult { status = accounts.TryGetValue(read<string>(json), out long balance) ? Status.OK : Status.NOK, amount = balance, currency = 978, cardData = card },
@@ -91,17 +89,12 @@ namespace fr.lanbelio.poi
 				transaction.merchantOption = dual.merchantOption;
 			}
 			mWriter.WriteLine("status PinRequired\nstatus BankAuthorization");
-			return approve(transaction, transaction.type + " " + transaction.amount + " " + transaction.currency);
+			return approve(transaction);
 		}
 
-		private TransactionResult check(JsonElement check)
+		private TransactionResult approve(TransactionParams transaction)
 		{
-			return approve(check.GetProperty("transactionParams").Deserialize<TransactionParams>(mJson), "Check " + check.GetProperty("checkParams").GetProperty("rlmcCode"));
-		}
-
-		private TransactionResult approve(TransactionParams transaction, string text)
-		{
-			TransactionResult result = new TransactionResult { finalTransactionParams = transaction, terminalTransactionId = (++mCounter).ToString(), cardData = card, responseCode = "00", authorizationCode = mCounter.ToString("D6"), merchantId = identity.merchantId, terminalId = identity.terminalId, cashierReceipt = receipt(text), customerReceipt = receipt(text) };
+			TransactionResult result = new TransactionResult { finalTransactionParams = transaction, terminalTransactionId = (++mCounter).ToString(), cardData = card, authorizationCode = mCounter.ToString("D6"), customerReceipt = identity.merchantName + "\n" + transaction.type + " " + transaction.amount + " " + transaction.currency };
 			mApproved.Add(result);
 			mLast = result;
 			return result;
@@ -109,15 +102,14 @@ namespace fr.lanbelio.poi
 
 		private CancellationResult cancel(CancellationParams cancellation)
 		{
-			bool found = mApproved.Remove(mApproved.Find(r => r.terminalTransactionId == cancellation.terminalTransactionId && r.finalTransactionParams.amount == cancellation.amount));
-			string text = "Cancellation " + cancellation.amount + " " + cancellation.currency;
-			return (CancellationResult)(mLast = found ? new CancellationResult { cancellationParams = cancellation, cashierReceipt = receipt(text), customerReceipt = receipt(text) } : new CancellationResult { cancellationParams = cancellation, status = Status.NOK });
+			bool found = mApproved.Remove(mApproved.Find(r => r.terminalTransactionId == cancellation.terminalTransactionId));
+			return (CancellationResult)(mLast = new CancellationResult { cancellationParams = cancellation, status = found ? Status.OK : Status.NOK });
 		}
 
 		private bool cardTime()
 		{
 			mNext = mNext ?? mReader.ReadLineAsync();
-			return mNext.Wait(200) && next() == "abort";
+			return mNext.Wait(1000) && next() == "abort";
 		}
 
 		private string next()
@@ -125,11 +117,6 @@ namespace fr.lanbelio.poi
 			Task<string> line = mNext ?? mReader.ReadLineAsync();
 			mNext = null;
 			return line.Result;
-		}
-
-		private string receipt(string text)
-		{
-			return mPrinter ? identity.merchantName + "\n" + text : null;
 		}
 
 		private static T read<T>(string json)

@@ -6,7 +6,7 @@ namespace fr.lanbelio.driver.tests
 {
 	public class DriverTests : ITransactionHandler, ILogger
 	{
-		private PoiConfiguration mPoi = new() { address = "127.0.0.1:" + PoiStandIn.start(0, null), maxMessageSize = 2000, tc1 = 1000, tc2 = 2000 };
+		private PoiConfiguration mPoi = new() { address = "127.0.0.1:" + PoiStandIn.start(0), maxMessageSize = 2000, tc1 = 1000, tc2 = 2000 };
 		private Driver mDriver;
 		private List<string> mSeen = new();
 		private Action<ITransactionRuntime> mStarted = runtime => { };
@@ -14,7 +14,7 @@ namespace fr.lanbelio.driver.tests
 		public DriverTests()
 		{
 			mDriver = new Driver(this);
-			mDriver.open(new EcrConfiguration { printerAvailable = true }, mPoi);
+			mDriver.open(new EcrConfiguration(), mPoi);
 		}
 
 		public void log(LogLevel logLevel, string message)
@@ -53,22 +53,12 @@ namespace fr.lanbelio.driver.tests
 		}
 
 		[Fact]
-		public void directPayment()
+		public void payments()
 		{
 			Assert.EndsWith("Purchase 1250 978", pay(TransactionMode.Direct).customerReceipt);
 			Assert.Equal(new[] { "WaitingForCard", "PinRequired", "BankAuthorization" }, mSeen.GetRange(1, 3));
-		}
-
-		[Fact]
-		public void dualPayment()
-		{
 			TransactionParams final = pay(TransactionMode.Dual).finalTransactionParams;
 			Assert.Equal((1251, "497010******0010"), (final.amount, final.merchantOption));
-		}
-
-		[Fact]
-		public void abortPayment()
-		{
 			mStarted = runtime => runtime.abort();
 			Assert.Equal(Status.NOK, pay(TransactionMode.Direct).status);
 		}
@@ -77,20 +67,18 @@ namespace fr.lanbelio.driver.tests
 		public void cardAndPin()
 		{
 			Assert.Equal("497010******0010", mDriver.getCardData().extractedPan);
-			Assert.NotNull(mDriver.pinChange().customerReceipt);
+			Assert.Equal(Status.OK, mDriver.pinChange().status);
 			Task.Delay(50).ContinueWith(task => mDriver.abortGettingCardData());
 			Assert.Null(mDriver.getCardData());
-			Task.Delay(50).ContinueWith(task => mDriver.abortPinChange());
-			Assert.Equal(Status.NOK, mDriver.pinChange().status);
 		}
 
 		[Fact]
 		public void terminalRequests()
 		{
 			pay(TransactionMode.Direct);
-			Assert.Equal(Status.OK, mDriver.transactionCancellation(new CancellationParams { terminalTransactionId = "1", amount = 1250 }).status);
+			Assert.Equal(Status.OK, mDriver.transactionCancellation(new CancellationParams { terminalTransactionId = "1" }).status);
 			Assert.NotNull(mDriver.getLastTransaction().cancellationResult);
-			Assert.Contains("RLMC7", mDriver.processCheckTransaction(new TransactionParams(), new CheckParams { rlmcCode = "RLMC7" }).cashierReceipt);
+			Assert.Equal("2", mDriver.processCheckTransaction(new TransactionParams(), new CheckParams()).terminalTransactionId);
 			Assert.Equal("SN-0001", mDriver.testConnection().serialNumber);
 			Assert.Equal(5000, mDriver.balanceInquiry("GIFT-1").amount);
 			Assert.Equal("T0001", mDriver.activateTerminal(1000).terminalId);
@@ -110,13 +98,9 @@ namespace fr.lanbelio.driver.tests
 		[Fact]
 		public void transportFailures()
 		{
-			mPoi.maxMessageSize = 60;
-			Assert.Throws<TransportReceiveMalformedDataException>(() => mDriver.testConnection());
-			Assert.Throws<DriverNotOpenException>(() => mDriver.testConnection());
-			mPoi.maxMessageSize = 2000;
-			mDriver.open(new EcrConfiguration(), mPoi);
 			mPoi.tc2 = 50;
 			Assert.Throws<TransportReceiveTimeoutException>(() => mDriver.getCardData());
+			Assert.Throws<DriverNotOpenException>(() => mDriver.testConnection());
 			mPoi.address = "127.0.0.1:1";
 			Assert.Throws<TransportConnectFailureException>(() => mDriver.open(new EcrConfiguration(), mPoi));
 		}

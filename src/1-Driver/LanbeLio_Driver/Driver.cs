@@ -36,7 +36,6 @@ namespace fr.lanbelio.driver
 			}
 			catch (Exception)
 			{
-				log(LogLevel.Error, "connection to " + mPoi.address + " failed");
 				throw drop(new TransportConnectFailureException());
 			}
 			mCoreVersion = request<string>("login", ecrConfiguration);
@@ -126,8 +125,8 @@ namespace fr.lanbelio.driver
 
 		public void setDiagnosticOptions(string diagnosticOptions)
 		{
-			if (Array.IndexOf(Enum.GetNames<LogLevel>(), diagnosticOptions) < 0) throw new InvalidCallException();
-			mLevel = Enum.Parse<LogLevel>(diagnosticOptions);
+			if (!Enum.TryParse(diagnosticOptions, out LogLevel level)) throw new InvalidCallException();
+			mLevel = level;
 		}
 
 		public int getApiVersion()
