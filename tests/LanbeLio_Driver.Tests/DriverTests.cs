@@ -89,7 +89,7 @@ namespace fr.lanbelio.driver.tests
 		public void invalidCalls()
 		{
 			Assert.Throws<ParamIsNullException>(() => mDriver.processTransaction(new TransactionParams(), null));
-			Assert.Throws<InvalidCallException>(() => mDriver.abortProcessingTransaction());
+			Assert.Equal(110, Assert.Throws<InvalidCallException>(() => mDriver.abortProcessingTransaction()).getErrorNumber());
 			Assert.Throws<MessageFormatException>(() => mDriver.balanceInquiry(new string('x', 2000)));
 			mStarted = runtime => mDriver.testConnection();
 			Assert.Throws<PoiIsBusyException>(() => pay(TransactionMode.Direct));

@@ -9,5 +9,10 @@ namespace fr.lanbelio.driver.exception
 		{
 			mErrorNumber = errorNumber;
 		}
+
+		public int getErrorNumber()
+		{
+			return mErrorNumber;
+		}
 	}
 }
